@@ -11,6 +11,9 @@ using System.Windows.Forms;
 
 namespace Peldador.TransApplet80.ColorClassification80
 {
+    using ImagePreProcessing80 = Peldador.TransApplet80.ImagePreProcessing80.ImagePreProcessing80;
+    using ReductionFilter80 = Peldador.TransApplet80.ReductionFilter80.ReductionFilter80;
+
     public class ColorClassification : ColorClassificationLow
     {
         public ColorClassification(RichTextBox dis)

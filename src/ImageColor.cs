@@ -158,11 +158,11 @@ namespace Peldador.TransApplet80.ColorClassification80
                 rgbCount++;
             return rgbCount++;
         }
-        private bool isGrey()
+        internal bool isGrey()
         {
             return theArray[startIndex + 12] > 80;
         }
-        private bool is2Color()
+        internal bool is2Color()
         {
             int cutOff = 11;
             if (rgbCount() == 1)
@@ -207,7 +207,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             return false;
 
         }
-        private bool isNot2Clolor()
+        internal bool isNot2Clolor()
         {
             int cutOff = 75;
             bool b1 = theArray[startIndex + 3] >= cutOff ||
@@ -236,7 +236,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         }
 
         // 5-colorB includes this one 
-        private bool isBlead()
+        internal bool isBlead()
         {
             return theArray[startIndex + 2] >= 30 ||
                 theArray[startIndex + 3] >= 30 ||
