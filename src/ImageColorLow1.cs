@@ -1,5 +1,3 @@
-using System;
-
 namespace Peldador.TransApplet80.ColorClassification80
 {
     class ImageColorLow1
