@@ -23,9 +23,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         // grey or the dominant colour
         private bool[] twoColor;
 
-        // neither grey nor the dominant colour
-        private bool[] notTwoColor;
-
         public ImageColorAttributesComputing2C(ImageColorAttributesComputing a1)
         {
             this.a = a1;
@@ -44,14 +41,14 @@ namespace Peldador.TransApplet80.ColorClassification80
 
         internal void colorDistance()
         {
-            long[] d = distance(null, 0, 2);
+            long[] d = distance(null, true, 0, 2);
             a.avgDistanceFrom0_2 = average(d[0], d[5]);
             a.avgDistanceFrom255_2 = average(d[1], d[5]);
             a.avgDistanceFrom0_3 = average(d[2], d[5]);
             a.avgDistanceFrom128_3 = average(d[3], d[5]);
             a.avgDistanceFrom255_3 = average(d[4], d[5]);
 
-            d = distance(grey, 0, 2);
+            d = distance(grey, true, 0, 2);
             a.avgDistanceFrom0_2_Nongray = average(d[0], d[5]);
             a.avgDistanceFrom255_2_Nongray = average(d[1], d[5]);
             a.avgDistanceFrom0_3_Nongray = average(d[2], d[5]);
@@ -157,19 +154,17 @@ namespace Peldador.TransApplet80.ColorClassification80
                 }
             }
             this.twoColor = new bool[grey.Length];
-            this.notTwoColor = new bool[grey.Length];
             for (int i = 0; i < grey.Length; i++)
             {
                 twoColor[i] = colorClass[i] == 0 || colorClass[i] == dominant;
-                notTwoColor[i] = !twoColor[i];
             }
         }
 
         internal void twoColorAverage()
         {
-            long[] r = distance(notTwoColor, 0, 0);
-            long[] g = distance(notTwoColor, 1, 1);
-            long[] b = distance(notTwoColor, 2, 2);
+            long[] r = distance(twoColor, false, 0, 0);
+            long[] g = distance(twoColor, false, 1, 1);
+            long[] b = distance(twoColor, false, 2, 2);
             a.avgDistanceFrom0_2_2ColorR = average(r[0], r[5]);
             a.avgDistanceFrom255_2_2ColorR = average(r[1], r[5]);
             a.avgDistanceFrom0_2_2ColorG = average(g[0], g[5]);
@@ -197,17 +192,17 @@ namespace Peldador.TransApplet80.ColorClassification80
 
         /// <summary>
         /// the sums of the distances of the values of channels first to last to the levels {0, 255}
-        /// (elements 0, 1) and {0, 128, 255} (elements 2, 3, 4), over the pixels that skip does not mark;
+        /// (elements 0, 1) and {0, 128, 255} (elements 2, 3, 4), over the pixels where skip is not skipWhen;
         /// element 5 is the number of values
         /// </summary>
-        private long[] distance(bool[] skip, int first, int last)
+        private long[] distance(bool[] skip, bool skipWhen, int first, int last)
         {
             long[] d = new long[6];
             for (int c = first; c <= last; c++)
             {
                 for (int i = 0; i < grey.Length; i++)
                 {
-                    if (skip != null && skip[i])
+                    if (skip != null && skip[i] == skipWhen)
                     {
                         continue;
                     }
