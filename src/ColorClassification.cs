@@ -61,6 +61,8 @@ namespace Peldador.TransApplet80.ColorClassification80
             catch (Exception ex)
             {
                 appendText(ex.ToString() + "\n");
+                currentColor = -1;
+                return -1;
             }
             return getColor();
         }
@@ -78,6 +80,8 @@ namespace Peldador.TransApplet80.ColorClassification80
             catch (Exception ex)
             {
                 appendText(ex.ToString() + "\n");
+                currentColor = -1;
+                return -1;
             }
             return getColor();
         }
@@ -96,6 +100,8 @@ namespace Peldador.TransApplet80.ColorClassification80
             catch (Exception ex)
             {
                 appendText(ex.ToString() + "\n");
+                currentColor = -1;
+                return -1;
             }
             return getColor();
         }
@@ -218,6 +224,7 @@ namespace Peldador.TransApplet80.ColorClassification80
                     w1 = 10;
                     h1 = 10;
                 }
+                size1 = (100 - startx1 - startx1) / w1;
                 for (int i = 0; i < size1; i++)
                 {
                     for (int j = 0; j < size1; j++)

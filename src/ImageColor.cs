@@ -90,7 +90,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             lightgreen = theArray[startIndex + 21];
             lightblue = theArray[startIndex + 22];
             //
-            yellow = theArray[40];
+            yellow = theArray[startIndex + 40];
             //
             grey = theArray[startIndex + 12];
             //

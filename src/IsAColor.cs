@@ -13,7 +13,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAliceBlue(int r, int g, int b)
         {
            Color theColor = Color.AliceBlue;
-           if (isGrey(r,g,b))
+           if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                return false;
            return Math.Abs(r - theColor.R) < cutOff &&
                Math.Abs(g - theColor.G) < cutOff &&
@@ -22,7 +22,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAntiqueWhite(int r, int g, int b)
         {
             Color theColor = Color.AntiqueWhite;
-            if (isGrey(r, g, b))
+            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                 return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
@@ -49,7 +49,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAzure(int r, int g, int b)
         {
             Color theColor = Color.Azure;
-            if (isGrey(r, g, b))
+            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                 return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
@@ -58,7 +58,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isBeige(int r, int g, int b)
         {
             Color theColor = Color.Beige;
-            if (isGrey(r, g, b))
+            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                 return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
@@ -76,7 +76,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isBlack1(int r, int g, int b)
         {
             Color theColor = Color.Black;
-            if (isGrey(r, g, b))
+            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                 return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
@@ -229,7 +229,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isDarkGray(int r, int g, int b)
         {
             Color theColor = Color.DarkGray;
-            if (isGrey(r, g, b))
+            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
                 return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&

@@ -112,8 +112,10 @@ namespace ColorClassification80.Tests
             Assert.Equal(-1, cc.getColor(missing));
             Assert.Equal("Error", cc.getCurrentColorString());
             Assert.Contains(missing, richTextBox.Text);
-            Assert.Equal(-1, cc.getColor(page("rgb", 300, 420), 1000, 1000, 10, 10));
             Assert.Equal(1, cc.getColor(save(page("bw", 300, 420))));
+            Assert.Equal(-1, cc.getColor(missing, 0, 0, 10, 10));
+            Assert.Equal("Error", cc.getCurrentColorString());
+            Assert.Equal(-1, cc.getColor(page("rgb", 300, 420), 1000, 1000, 10, 10));
         }
 
         [Fact]
@@ -122,6 +124,10 @@ namespace ColorClassification80.Tests
             ColorClassification cc = new ColorClassification(richTextBox);
             Assert.Equal(3, cc.getColor(page("patch", 1500, 2100)));
             Assert.Equal(1, cc.currentGlobalColor);
+            Bitmap b = page("bw", 1500, 2100);
+            using (Graphics g = Graphics.FromImage(b))
+                g.FillRectangle(Brushes.Red, 1310, 860, 120, 190);
+            Assert.Equal(1, cc.getColor(b));
         }
 
         [Fact]
@@ -148,6 +154,19 @@ namespace ColorClassification80.Tests
             Assert.Equal(black, icl.isBlack(r, g, b));
             Assert.Equal(red, icl.isRed(r, g, b));
             Assert.Equal(lightRed, icl.isLightRed(r, g, b));
+        }
+
+        [Fact]
+        public void theNamedColourTestsKnowTheirOwnGreyishColours()
+        {
+            IsAColor isAColor = new IsAColor();
+            Assert.True(isAColor.isBlack1(0, 0, 0));
+            Assert.True(isAColor.isDarkGray(169, 169, 169));
+            Assert.True(isAColor.isAliceBlue(240, 248, 255));
+            Assert.True(isAColor.isAzure(240, 255, 255));
+            Assert.True(isAColor.isBeige(245, 245, 220));
+            Assert.True(isAColor.isAntiqueWhite(250, 235, 215));
+            Assert.False(isAColor.isRed(128, 128, 128));
         }
     }
 }
