@@ -119,7 +119,7 @@ namespace ColorClassification80.Tests
         }
 
         [Fact]
-        public void theSquarePassFindsASmallColourPatchOnAFullPage()
+        public void theSquarePassFindsASmallColourPatchInsideTheMarginsOfAFullPage()
         {
             ColorClassification cc = new ColorClassification(richTextBox);
             Assert.Equal(3, cc.getColor(page("patch", 1500, 2100)));
