@@ -209,7 +209,6 @@ namespace Peldador.TransApplet80.ColorClassification80
                         startx1 = 25;
                         w1 = 50;
                         h1 = 50;
-                        size1 = 1;
                     }
                     else
                     {
