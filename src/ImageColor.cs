@@ -112,7 +112,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             }
             theInternalCode = 300 + iCode * 10;
 
-            if (c2c.isBlead(30))
+            if (c2c.isBleed(30))
             {
                 theInternalCode += 6;
                 return 6;
@@ -207,7 +207,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             return false;
 
         }
-        internal bool isNot2Clolor()
+        internal bool isNot2Color()
         {
             int cutOff = 75;
             bool b1 = theArray[startIndex + 3] >= cutOff ||
@@ -221,7 +221,7 @@ namespace Peldador.TransApplet80.ColorClassification80
                    return true;
             return false;
         }
-        private bool is5Clolor()
+        private bool is5Color()
         {
             int cutOff = 80;
 
@@ -236,7 +236,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         }
 
         // 5-colorB includes this one 
-        internal bool isBlead()
+        internal bool isBleed()
         {
             return theArray[startIndex + 2] >= 30 ||
                 theArray[startIndex + 3] >= 30 ||
@@ -247,7 +247,7 @@ namespace Peldador.TransApplet80.ColorClassification80
                 theArray[startIndex + 8] >= 30;
         }
         // 4-colorB
-        private bool is4CBlead()
+        private bool is4CBleed()
         {
             int cutOff = 40;
             return theArray[startIndex + 2] >= cutOff ||

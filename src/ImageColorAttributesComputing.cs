@@ -8,7 +8,7 @@ namespace Peldador.TransApplet80.ColorClassification80
 
         internal int TwocolorCutOff = 25;
 
-        internal int increament = 4;
+        internal int increment = 4;
 
         internal int WhatIsNongrayPixel = 6;
 
@@ -357,7 +357,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             return colorSignature64_in_1_10th_percent;
         }
 
-        internal int getColorSignature64_colerCount()
+        internal int getColorSignature64_colorCount()
         {
             return colorSignature64_colorCount;
         }

@@ -358,7 +358,7 @@ namespace Peldador.TransApplet80.ColorClassification80 {
                     retval = this.imageColorAttributesComputing.getColorSignature64_in_1_10th_percent()[63];
                     break;
                 case 1064:
-                    retval = this.imageColorAttributesComputing.getColorSignature64_colerCount();
+                    retval = this.imageColorAttributesComputing.getColorSignature64_colorCount();
                     break;
                 case 1065:
                     retval = this.imageColorAttributesComputing.getColorSignature64_sum();

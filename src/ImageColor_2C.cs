@@ -11,13 +11,13 @@ namespace Peldador.TransApplet80.ColorClassification80
         // 3 2-Color, 4 2-Color Bleed, -1 neither
         internal int getColor(int iCode)
         {
-            if (!ic.is2Color() || ic.isNot2Clolor())
+            if (!ic.is2Color() || ic.isNot2Color())
                 return -1;
-            if (isBlead(30))
+            if (isBleed(30))
                 return 4;
             return 3;
         }
-        internal bool isBlead(int cutOff)
+        internal bool isBleed(int cutOff)
         {
             for (int i = 2; i <= 8; i++)
             {

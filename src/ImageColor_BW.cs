@@ -13,7 +13,7 @@ namespace Peldador.TransApplet80.ColorClassification80
         {
             if (!ic.isGrey())
                 return -1;
-            if (ic.isBlead())
+            if (ic.isBleed())
                 return 2;
             return 1;
         }
