@@ -595,11 +595,11 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal int getColor(int r,int g,int b)
         {
             int range = 64;
-            int red0 = b/range;
+            int red0 = r/range;
             int green0= g/range;
-            int blue0=r/range;
+            int blue0=b/range;
 
-            return blue0*16+green0*4+red0;
+            return red0*16+green0*4+blue0;
         }
 
         internal int[] getColorSignature64_in_1_10th_percent(int[] r,int[] g,int[] b)
@@ -620,11 +620,11 @@ namespace Peldador.TransApplet80.ColorClassification80
 
             for(int i=0;i<l;i++)
 		    {
-                red0 = b[i]/range;
+                red0 = r[i]/range;
                 green0= g[i]/range;
-                blue0=r[i]/range;
+                blue0=b[i]/range;
 
-                index = blue0*16+green0*4+red0;
+                index = red0*16+green0*4+blue0;
 
 
 
