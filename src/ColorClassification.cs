@@ -264,19 +264,15 @@ namespace Peldador.TransApplet80.ColorClassification80
             }
             return maxColor;
         }
-        private int getColorSquare1(int originalscore, int start1, int w1, int h1)
+        private int getColorSquare1(int originalscore, int start, int w, int h)
         {
-            if (w1 == 0)
+            if (w == 0)
                 return -1;
-            if (h1 == 0)
+            if (h == 0)
                 return -1;
 
             bool b;
             int maxColor = originalscore;
-
-            int start = start1;
-            int w = w1;
-            int h = h1;
 
             int h_and_w_number = (100 - start - start) / w;
 
@@ -350,10 +346,8 @@ namespace Peldador.TransApplet80.ColorClassification80
             }
             return maxColor;
         }
-        internal int getColor(int[] tmp, int iCode)
+        internal int getColor(int[] theArray, int iCode)
         {
-            int[] theArray = tmp;
-            // theArray is the array
             if (theArray == null)
                 return -1;
             if (colorIndex >= theArray.Length)
@@ -364,8 +358,7 @@ namespace Peldador.TransApplet80.ColorClassification80
 
         public string getCurrentColorString()
         {
-            int i = currentColor;
-            switch (i)
+            switch (currentColor)
             {
                 case -1:
                     return "Error";
@@ -393,8 +386,7 @@ namespace Peldador.TransApplet80.ColorClassification80
 
         public string getCurrentLongColorString()
         {
-            int i = currentColor;
-            switch (i)
+            switch (currentColor)
             {
                 case -1:
                     return "Error";

@@ -94,7 +94,6 @@ namespace Peldador.TransApplet80.ColorClassification80
             //
             grey = theArray[startIndex + 12];
             //
-            theInternalCode = 0;
             theInternalCode = 100 + iCode * 10;
             int t1 = cbw.getColor(iCode);
             if (t1 > -1)
@@ -156,7 +155,7 @@ namespace Peldador.TransApplet80.ColorClassification80
                 rgbCount++;
             if (lightblue > minValue)
                 rgbCount++;
-            return rgbCount++;
+            return rgbCount;
         }
         internal bool isGrey()
         {

@@ -27,9 +27,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             {
                 return false;
             }
-            bool rtn;
-            rtn = r > 2 * g && r > 2 * b;
-            return rtn;
+            return r > 2 * g && r > 2 * b;
         }
 
         internal bool isLightRed(int r, int g, int b)
@@ -47,9 +45,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             {
                 return false;
             }
-            bool rtn;
-            rtn = g > 2 * r && g > 2 * b;
-            return rtn;
+            return g > 2 * r && g > 2 * b;
         }
 
         internal bool isLightGreen(int r, int g, int b)
@@ -67,9 +63,7 @@ namespace Peldador.TransApplet80.ColorClassification80
             {
                 return false;
             }
-            bool rtn;
-            rtn = b > 2 * r && b > 2 * g;
-            return rtn;
+            return b > 2 * r && b > 2 * g;
         }
 
         internal bool isLightBlue(int r, int g, int b)

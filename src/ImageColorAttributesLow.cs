@@ -30,8 +30,7 @@ namespace Peldador.TransApplet80.ColorClassification80 {
         internal int getTemplateElement(int iCode)
         {
             int retval = 0;
-            int iCode2 = iCode;
-            switch (iCode2)
+            switch (iCode)
             {
                 case 0:
                     retval = this.imageColorAttributesComputing.colorDeviationFromGray();
