@@ -13,8 +13,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAliceBlue(int r, int g, int b)
         {
            Color theColor = Color.AliceBlue;
-           if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-               return false;
            return Math.Abs(r - theColor.R) < cutOff &&
                Math.Abs(g - theColor.G) < cutOff &&
                Math.Abs(b - theColor.B) < cutOff;
@@ -22,8 +20,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAntiqueWhite(int r, int g, int b)
         {
             Color theColor = Color.AntiqueWhite;
-            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-                return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
                 Math.Abs(b - theColor.B) < cutOff;
@@ -49,8 +45,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isAzure(int r, int g, int b)
         {
             Color theColor = Color.Azure;
-            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-                return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
                 Math.Abs(b - theColor.B) < cutOff;
@@ -58,8 +52,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isBeige(int r, int g, int b)
         {
             Color theColor = Color.Beige;
-            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-                return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
                 Math.Abs(b - theColor.B) < cutOff;
@@ -76,8 +68,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isBlack1(int r, int g, int b)
         {
             Color theColor = Color.Black;
-            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-                return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
                 Math.Abs(b - theColor.B) < cutOff;
@@ -229,8 +219,6 @@ namespace Peldador.TransApplet80.ColorClassification80
         internal bool isDarkGray(int r, int g, int b)
         {
             Color theColor = Color.DarkGray;
-            if (isGrey(r, g, b) && !isGrey(theColor.R, theColor.G, theColor.B))
-                return false;
             return Math.Abs(r - theColor.R) < cutOff &&
                 Math.Abs(g - theColor.G) < cutOff &&
                 Math.Abs(b - theColor.B) < cutOff;
